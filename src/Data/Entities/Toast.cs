@@ -1,0 +1,40 @@
+using System;
+using Wintoys.Core.Constants;
+
+namespace Wintoys.Data.Entities
+{
+    public class Toast()
+    {
+        public ToastSeverity Severity { get; set; }
+        public string Title { get; set; }
+        public string Message { get; set; }
+        public bool IsClosable { get; set; }
+        public string Sender { get; set; }
+
+        /// <summary>
+        /// Equality uses Sender, Title, Message and Severity; toasts differing only in IsClosable
+        /// compare equal.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (obj is null || GetType() != obj.GetType())
+                return false;
+
+            var instance = (Toast)obj;
+            bool sender = Sender == instance.Sender;
+            bool title = Title == instance.Title;
+            bool message = Message == instance.Message;
+            bool severity = Severity == instance.Severity;
+
+            return sender && title && message && severity;
+        }
+
+        /// <summary>
+        /// Hashes the same four fields as Equals, so hash-based lookups stay consistent.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return HashCode.Combine(Sender, Title, Message, Severity);
+        }
+    }
+}

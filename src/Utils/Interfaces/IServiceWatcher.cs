@@ -1,0 +1,7 @@
+namespace Wintoys.Utils.Interfaces;
+
+public interface IServiceWatcher
+{
+    Task Start();
+    Task Stop();
+}
