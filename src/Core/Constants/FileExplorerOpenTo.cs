@@ -1,0 +1,5 @@
+namespace Wintoys.Core.Constants;
+
+public enum FileExplorerOpenTo
+{
+}

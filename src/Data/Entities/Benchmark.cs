@@ -1,0 +1,6 @@
+namespace Wintoys.Data.Entities
+{
+    public class Benchmark()
+    {
+    }
+}

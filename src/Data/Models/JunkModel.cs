@@ -1,0 +1,5 @@
+namespace Wintoys.Data.Models;
+
+public class JunkModel
+{
+}

@@ -1,0 +1,5 @@
+namespace Wintoys.Data.Options;
+
+public class WindowsRepairOptions
+{
+}

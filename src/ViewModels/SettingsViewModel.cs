@@ -1,0 +1,5 @@
+namespace Wintoys.ViewModels;
+
+public class SettingsViewModel
+{
+}
