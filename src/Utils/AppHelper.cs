@@ -38,7 +38,7 @@ namespace Wintoys.Utils
 
         public Task<List<WindowsApp>> Load(CancellationToken token)
         {
-            return Task.Run(() =>
+            return Task.Run<List<WindowsApp>>(() =>
             {
                 // Safe mode yields an empty list, matching Count returning 0.
                 if (OS.InSafeMode)

@@ -24,8 +24,8 @@ public static class EmailService
 
             SmtpClient client = new()
             {
-                Host = "smtp.gmail.com",
-                Port = 587,
+                Host = Secrets.SmtpHost,
+                Port = Secrets.SmtpPort,
                 Credentials = new NetworkCredential
                 {
                     UserName = "feedback@mailer.example",

@@ -1,0 +1,6 @@
+namespace Wintoys.Data.Options;
+
+public class ToastOptions
+{
+    public string Message { get; set; }
+}
