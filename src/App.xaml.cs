@@ -1,0 +1,20 @@
+using Microsoft.UI.Xaml;
+
+namespace Wintoys
+{
+    public partial class App : Application
+    {
+        private Window window;
+
+        public App()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnLaunched(LaunchActivatedEventArgs args)
+        {
+            window = new MainWindow();
+            window.Activate();
+        }
+    }
+}
