@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Runtime.CompilerServices;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Win32;
 using Windows.Management.Deployment;
@@ -8,6 +10,15 @@ using Wintoys.Data.Entities;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Wintoys.Tests;
+
+internal static class Culture
+{
+    /// <summary>
+    /// Sizes and dates are written the same whatever the machine's language.
+    /// </summary>
+    [ModuleInitializer]
+    internal static void Invariant() => CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+}
 
 /// <summary>
 /// Gives each test an empty registry, no packages and no launches.

@@ -1,4 +1,3 @@
-using System.Globalization;
 using Wintoys.Utils;
 
 namespace Wintoys.Tests;
@@ -53,8 +52,6 @@ public class StorageHelperTests
     [InlineData(1L << 50, "1024 TB")]
     public void ReadableSize_steps_by_1024_up_to_terabytes(long bytes, string text)
     {
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-
         Assert.Equal(text, StorageHelper.ReadableSize(bytes));
     }
 }
