@@ -121,6 +121,7 @@ public class AppHelperTests : StandInTest, IDisposable
         using var exited = new MessageRecorder<AppChangeExited>();
 
         await Apps.Open(paint);
+        Assert.True(await IsRunning(paint));
         await new PackageManager().RemovePackageAsync(paint.FullName);
         await Apps.Open(paint);
 
