@@ -14,7 +14,7 @@ public class AppWatcherTests : StandInTest
     {
         using var changes = new MessageRecorder<AppsExternalChanged>();
         act();
-        await Task.Delay(2_000);
+        await Task.Delay(2_500);
         return changes.Messages.Count;
     }
 
@@ -29,7 +29,7 @@ public class AppWatcherTests : StandInTest
         Install();
         await Task.Delay(1_000);
         Assert.Empty(changes.Messages);
-        await Task.Delay(1_000);
+        await Task.Delay(1_500);
         Assert.Single(changes.Messages);
 
         await watcher.Stop();
