@@ -28,7 +28,7 @@ public class AppHelperTests : StandInTest, IDisposable
         return key;
     }
 
-    private static Package AddStoreApp(string name, string installedPath, List<string> data = null, string externalPath = null, bool notAvailable = false)
+    private static Package AddStoreApp(string name, string installedPath, List<string> data = null, string externalPath = null, bool notAvailable = false, bool hasApp = true)
     {
         var package = new Package()
         {
@@ -37,7 +37,8 @@ public class AppHelperTests : StandInTest, IDisposable
             InstalledPath = installedPath,
             EffectiveExternalPath = externalPath,
             Status = new() { NotAvailable = notAvailable },
-            Data = data
+            Data = data,
+            HasApp = hasApp
         };
         package.Install();
         return package;
@@ -65,6 +66,7 @@ public class AppHelperTests : StandInTest, IDisposable
         AddStoreApp("Calculator", @"C:\Windows\SystemApps\Calculator");
         AddStoreApp("Linked", "/opt/Linked", externalPath: "/mnt/Linked");
         AddStoreApp("Offline", "/opt/Offline", notAvailable: true);
+        AddStoreApp("Service", "/opt/Service", hasApp: false);
     }
 
     private async Task<WindowsApp> LoadApp(string name) => (await Apps.Load(CancellationToken.None)).Single(app => app.DisplayName == name);
@@ -79,7 +81,7 @@ public class AppHelperTests : StandInTest, IDisposable
 
         List<WindowsApp> apps = await Apps.Load(CancellationToken.None);
 
-        Assert.Equal(["Alpha", "Beta", "Gamma", "Paint", "Shared"], apps.Select(app => app.DisplayName).Order());
+        Assert.Equal(["Alpha", "Beta", "Gamma", "Paint", "Service", "Shared"], apps.Select(app => app.DisplayName).Order());
 
         WindowsApp alpha = apps.Single(app => app.DisplayName == "Alpha");
         Assert.Equal((WindowsAppType.Win32, "1.2.3.0", 2_048_000L, "/opt/Alpha"), (alpha.Type, alpha.Version.DisplayValue, alpha.Size.Value, alpha.InstallPath));
@@ -122,11 +124,11 @@ public class AppHelperTests : StandInTest, IDisposable
 
         await Apps.Open(paint);
         Assert.True(await IsRunning(paint));
+        await Apps.Open(await LoadApp("Service"));
         await new PackageManager().RemovePackageAsync(paint.FullName);
         await Apps.Open(paint);
 
-        Assert.Equal([false, true], exited.Messages.Select(message => message.Value.NotFound));
-        Assert.Equal("Paint", exited.Messages[0].Value.DisplayName);
+        Assert.Equal([("Paint", false), ("Service", false), ("Paint", true)], exited.Messages.Select(message => (message.Value.DisplayName, message.Value.NotFound)));
     }
 
     [Fact]

@@ -29,7 +29,7 @@ namespace Wintoys.Core
         public void Start()
         {
             // A null computer name opens the session on the local machine.
-            Session = CimSession.Create(null);
+            Session ??= CimSession.Create(null);
             Observable = Session.SubscribeAsync(Namespace, "WQL", Query);
             if (Status == WatcherStatus.Started) return;
             Subscription = Observable?.Subscribe(this);

@@ -75,7 +75,7 @@ namespace Wintoys.Utils
                     {
                         IReadOnlyList<Windows.ApplicationModel.Core.AppListEntry> entries = await package.GetAppListEntriesAsync();
 
-                        await entries.FirstOrDefault()?.LaunchAsync();
+                        if (entries.Count > 0) await entries[0].LaunchAsync();
                     }
                 }
 

@@ -12,6 +12,7 @@ public class AppWatcher : IAppWatcher
 {
     bool triggered = false;
     bool paused = false;
+    readonly object gate = new();
 
     private readonly PackageCatalog Catalog = PackageCatalog.OpenForCurrentUser();
 
@@ -95,7 +96,13 @@ public class AppWatcher : IAppWatcher
     /// </summary>
     private async void Notify()
     {
-        if (!CanListen()) return;
+        // Package and registry events arrive on different threads, so the check and the flag go
+        // together.
+        lock (gate)
+        {
+            if (!CanListen()) return;
+            triggered = true;
+        }
 
         await DebounceEvent();
 

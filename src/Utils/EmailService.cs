@@ -15,14 +15,14 @@ public static class EmailService
         return Task.Run(() =>
         {
             string to = "feedback@mailer.example";
-            MailMessage message = new MailMessage(from, to)
+            using MailMessage message = new MailMessage(from, to)
             {
                 Subject = subject,
                 Body = body,
                 IsBodyHtml = false
             };
 
-            SmtpClient client = new()
+            using SmtpClient client = new()
             {
                 Host = Secrets.SmtpHost,
                 Port = Secrets.SmtpPort,
