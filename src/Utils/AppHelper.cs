@@ -249,10 +249,7 @@ namespace Wintoys.Utils
 
                     WeakReferenceMessenger.Default.Send(new AppChangeStarted(payload));
 
-                    (string path, string arguments) = StorageHelper.SplitPath(app.UninstallPath);
-
-                    string file = path;
-                    string arg = arguments;
+                    (string file, string arguments) = StorageHelper.SplitPath(app.UninstallPath);
 
                     // If the uninstaller file no longer exists, the registry entry is treated as
                     // orphaned. Its whole subtree is deleted and the app is reported as
@@ -274,7 +271,7 @@ namespace Wintoys.Utils
                         StartInfo = new ProcessStartInfo()
                         {
                             FileName = System.IO.Path.GetFileName(file),
-                            Arguments = arg,
+                            Arguments = arguments,
                             WorkingDirectory = System.IO.Path.GetDirectoryName(file),
                             Verb = "open",
                             UseShellExecute = true,
@@ -704,7 +701,7 @@ namespace Wintoys.Utils
 
             if (!string.IsNullOrEmpty(displayVersion))
             {
-                var parts = displayVersion.ToString().Split(".");
+                var parts = displayVersion.Split(".");
 
                 major = parts.ElementAtOrDefault(0);
                 minor = parts.ElementAtOrDefault(1);
