@@ -133,15 +133,13 @@ namespace Wintoys.Utils
                             {
                                 foreach (Windows.System.Diagnostics.ProcessDiagnosticInfo processDiagnosticInfo in resourceGroup.GetProcessDiagnosticInfos())
                                 {
-                                    Process process;
-
                                     try
                                     {
                                         // Kill(true) also ends child processes. A failure here,
                                         // such as a process that already exited, is ignored so the
                                         // remaining processes are still tried, and
                                         // StartTerminateAsync is requested for the group anyway.
-                                        process = Process.GetProcessById(Convert.ToInt32(processDiagnosticInfo.ProcessId));
+                                        Process process = Process.GetProcessById(Convert.ToInt32(processDiagnosticInfo.ProcessId));
 
                                         process.Kill(true);
                                     }
@@ -257,9 +255,9 @@ namespace Wintoys.Utils
                     // from throwing.
                     if (!System.IO.File.Exists(file))
                     {
-                        using RegistryKey appKey = RegistryKey.OpenBaseKey(app.Hive, RegistryView.Default);
+                        using RegistryKey baseKey = RegistryKey.OpenBaseKey(app.Hive, RegistryView.Default);
 
-                        appKey.DeleteSubKeyTree(app.Key!, false);
+                        baseKey.DeleteSubKeyTree(app.Key!, false);
 
                         WeakReferenceMessenger.Default.Send(new AppChangeExited(payload with { Uninstalled = true }));
 
@@ -360,9 +358,9 @@ namespace Wintoys.Utils
                 }
 
                 int win32AppsCount = CountWin32Apps();
-                int apps = CountStoreApps();
+                int storeAppsCount = CountStoreApps();
 
-                return win32AppsCount + apps;
+                return win32AppsCount + storeAppsCount;
             });
         }
 
@@ -402,8 +400,8 @@ namespace Wintoys.Utils
         {
             var apps = new List<WindowsApp>();
 
-            using var registryView = RegistryKey.OpenBaseKey(hive, RegistryView.Default);
-            using RegistryKey uninstallKey = registryView.OpenSubKey(appsKey);
+            using var baseKey = RegistryKey.OpenBaseKey(hive, RegistryView.Default);
+            using RegistryKey uninstallKey = baseKey.OpenSubKey(appsKey);
 
             if (uninstallKey is null)
             {
@@ -533,16 +531,16 @@ namespace Wintoys.Utils
 
             // An empty user SID means the current user. PackageTypes.Main leaves out framework,
             // resource and bundle packages.
-            foreach (var app in PackageManager.FindPackagesForUserWithPackageTypes(string.Empty, PackageTypes.Main))
+            foreach (var package in PackageManager.FindPackagesForUserWithPackageTypes(string.Empty, PackageTypes.Main))
             {
                 token.ThrowIfCancellationRequested();
 
-                if (IgnoreStoreApp(app))
+                if (IgnoreStoreApp(package))
                     continue;
 
                 if (partial)
                 {
-                    apps.Add(new() { FullName = app.Id.FullName });
+                    apps.Add(new() { FullName = package.Id.FullName });
                 }
                 else
                 {
@@ -553,21 +551,21 @@ namespace Wintoys.Utils
                     // still listed, with no install date and HasEntry false.
                     try
                     {
-                        installed = app.InstalledDate.DateTime;
-                        canLaunch = app.GetAppListEntries().Any();
+                        installed = package.InstalledDate.DateTime;
+                        canLaunch = package.GetAppListEntries().Any();
                     }
                     catch { }
 
                     apps.Add(new()
                     {
-                        DisplayName = app.DisplayName,
-                        FullName = app.Id.FullName,
-                        FamilyName = app.Id.FamilyName,
-                        Publisher = app.PublisherDisplayName,
+                        DisplayName = package.DisplayName,
+                        FullName = package.Id.FullName,
+                        FamilyName = package.Id.FamilyName,
+                        Publisher = package.PublisherDisplayName,
                         Type = WindowsAppType.Store,
                         Installed = installed,
-                        InstallPath = app.InstalledPath,
-                        Version = GetVersion(app.Id.Version),
+                        InstallPath = package.InstalledPath,
+                        Version = GetVersion(package.Id.Version),
                         HasEntry = canLaunch,
                     });
                 }
@@ -634,11 +632,11 @@ namespace Wintoys.Utils
         /// </summary>
         private async Task<bool> IsUninstalled(string name)
         {
-            var existsIn32LocalMachine = await Exists(RegistryHive.LocalMachine,
+            var existsIn64LocalMachine = await Exists(RegistryHive.LocalMachine,
                                                       @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall",
                                                       name);
 
-            var existsIn64LocalMachine = await Exists(RegistryHive.LocalMachine,
+            var existsIn32LocalMachine = await Exists(RegistryHive.LocalMachine,
                                                       @"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall",
                                                       name);
 
@@ -653,8 +651,8 @@ namespace Wintoys.Utils
         {
             return Task.Run(() =>
             {
-                using var registryKey = RegistryKey.OpenBaseKey(hive, RegistryView.Default);
-                using var uninstallKey = registryKey.OpenSubKey(appsKey);
+                using var baseKey = RegistryKey.OpenBaseKey(hive, RegistryView.Default);
+                using var uninstallKey = baseKey.OpenSubKey(appsKey);
 
                 if (uninstallKey is null)
                     return false;
