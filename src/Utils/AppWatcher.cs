@@ -71,7 +71,7 @@ public class AppWatcher : IAppWatcher
         });
     }
 
-    private void OnPackageInstalling(PackageCatalog package, PackageInstallingEventArgs args)
+    private void OnPackageInstalling(PackageCatalog sender, PackageInstallingEventArgs args)
     {
         // These events repeat as the operation progresses, so only the completed event counts and
         // one install notifies once at most.
@@ -79,7 +79,7 @@ public class AppWatcher : IAppWatcher
         Notify();
     }
 
-    private void OnPackageUninstalling(PackageCatalog package, PackageUninstallingEventArgs args)
+    private void OnPackageUninstalling(PackageCatalog sender, PackageUninstallingEventArgs args)
     {
         if (!args.IsComplete) return;
         Notify();
