@@ -20,13 +20,9 @@ namespace Wintoys.Data.Entities
             if (obj is null || GetType() != obj.GetType())
                 return false;
 
-            var instance = (Toast)obj;
-            bool sender = Sender == instance.Sender;
-            bool title = Title == instance.Title;
-            bool message = Message == instance.Message;
-            bool severity = Severity == instance.Severity;
+            var toast = (Toast)obj;
 
-            return sender && title && message && severity;
+            return Sender == toast.Sender && Title == toast.Title && Message == toast.Message && Severity == toast.Severity;
         }
 
         /// <summary>
