@@ -110,9 +110,9 @@ namespace Wintoys.Utils
 
                     IList<Windows.System.AppDiagnosticInfo> diagnostics = await Windows.System.AppDiagnosticInfo.RequestInfoForPackageAsync(app.FamilyName);
 
-                    var withResourceGroups = diagnostics.Where(d => d.GetResourceGroups().Count > 0)?.ToList();
+                    var withResourceGroups = diagnostics.Where(d => d.GetResourceGroups().Count > 0).ToList();
 
-                    if (withResourceGroups is null || withResourceGroups.Count == 0)
+                    if (withResourceGroups.Count == 0)
                     {
                         ToastHub.ShowWarning(new ToastOptions() { Message = Translations.Get("toast/apps/not-running", app.DisplayName!) }, "Close");
 
